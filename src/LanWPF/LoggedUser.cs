@@ -1,0 +1,7 @@
+using lanLib.Models;
+
+namespace LanWPF {
+    public class LoggedUser {
+        public static User loggedUser;
+    }
+}
