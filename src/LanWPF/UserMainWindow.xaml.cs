@@ -12,9 +12,7 @@ using System.Collections;
 using LanWPF.Views;
 using lanLib;
 using lanLib.Models;
-using LanWPF.Interfaces;
 using LanWPF.Collections;
-using LanWPF.ViewModels;
 using Newtonsoft.Json;
 
 namespace LanWPF

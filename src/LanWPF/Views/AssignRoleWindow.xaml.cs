@@ -33,7 +33,8 @@ namespace LanWPF.Views
             {
                 Assignbtn.IsEnabled = false;
                 Button button = (Button)sender;
-                var result = await MainWindow.client.PutAsJsonAsync("api/Role/" + _id, "Admin");
+                role1 = (string)RoleList.SelectedItem;
+                var result = await MainWindow.client.PutAsJsonAsync("api/Role/" + _id, role1);
                 result.EnsureSuccessStatusCode();
                 
             }

@@ -132,7 +132,10 @@ namespace LanWPF
             {
                 MessageBox.Show(ex.Message, Uus.ToString());
             }
-
+            finally
+            {
+                deletegamebtn.IsEnabled = true;
+            }
         }
 
         private void AddTeamWin(object sender, RoutedEventArgs e)
@@ -245,6 +248,10 @@ namespace LanWPF
             catch (HttpRequestException ex)
             {
                 MessageBox.Show(ex.Message, Uus.ToString());
+            }
+            finally
+            {
+                deletegamebtn.IsEnabled = true;
             }
         }
 
