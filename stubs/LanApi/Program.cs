@@ -27,7 +27,7 @@ app.MapGet("api/Games", () => games);
 app.MapGet("api/Games/{id}", (int id) => games.Find(g => g.GameId == id) is Game game ? Results.Ok(game) : Results.NotFound());
 app.MapPost("api/Games", (Game game) =>
 {
-    game.GameId = games.Count == 0 ? 1 : games.Max(g => g.GameId) + 1;
+    game.GameId = games.Select(g => g.GameId).DefaultIfEmpty().Max() + 1;
     games.Add(game);
     return Results.Created("api/Games/" + game.GameId, game);
 });
@@ -53,7 +53,7 @@ app.MapGet("api/User", () => users);
 app.MapPost("api/User", (User user) =>
 {
     if (user.ConfirmPassword != user.Password) return Results.BadRequest("Paroolid ei klapi");
-    user.UserId = users.Max(u => u.UserId) + 1;
+    user.UserId = users.Select(u => u.UserId).DefaultIfEmpty().Max() + 1;
     user.Created = DateTime.Now;
     user.Role ??= "User";
     users.Add(user);
@@ -93,7 +93,7 @@ app.MapGet("api/Team", () => teams);
 app.MapGet("api/Team/{id}", (int id) => teams.Find(t => t.TeamId == id) is Team team ? Results.Ok(team) : Results.NotFound());
 app.MapPost("api/Team", (Team team) =>
 {
-    team.TeamId = teams.Count == 0 ? 1 : teams.Max(t => t.TeamId) + 1;
+    team.TeamId = teams.Select(t => t.TeamId).DefaultIfEmpty().Max() + 1;
     team.UserId ??= new int[0];
     team.GameId ??= new int[0];
     team.Game = games.Where(g => team.GameId.Contains(g.GameId)).ToList();
@@ -114,7 +114,7 @@ app.MapGet("api/Contest", () => contests);
 app.MapGet("api/Contest/{id}", (int id) => contests.Find(c => c.ContestId == id) is Contest contest ? Results.Ok(contest) : Results.NotFound());
 app.MapPost("api/Contest", (Contest contest) =>
 {
-    contest.ContestId = contests.Count == 0 ? 1 : contests.Max(c => c.ContestId) + 1;
+    contest.ContestId = contests.Select(c => c.ContestId).DefaultIfEmpty().Max() + 1;
     contests.Add(contest);
     return Results.Created("api/Contest/" + contest.ContestId, contest);
 });
