@@ -257,6 +257,11 @@ namespace LanWPF
 
         private async void Assignrole(object sender, RoutedEventArgs e)
         {
+            if (UsersList.SelectedItem == null)
+            {
+                MessageBox.Show("Palun vali Kasutaja");
+                return;
+            }
             var user = UsersList.SelectedItems.OfType<User>().FirstOrDefault();
             var assignroleWindow = new AssignRoleWindow(user.UserId);
             assignroleWindow.GetRoles();
@@ -271,6 +276,11 @@ namespace LanWPF
 
         private async void EditUser(object sender, RoutedEventArgs e)
         {
+            if (UsersList.SelectedItem == null)
+            {
+                MessageBox.Show("Palun vali Kasutaja");
+                return;
+            }
             var EditWindow = new EditUserWindow(UsersList.SelectedItems.OfType<User>().FirstOrDefault());
             EditWindow.Show();
         }
@@ -297,6 +307,11 @@ namespace LanWPF
 
         private void AddTeamToContestWin(object sender, RoutedEventArgs e)
         {
+            if (ContestList.SelectedItem == null)
+            {
+                MessageBox.Show("Palun vali contest");
+                return;
+            }
             var addTeamToContestWindow = new AddTeamToContestWindow(ContestList.SelectedItems.OfType<Contest>().FirstOrDefault(),new TeamsCollection());
             addTeamToContestWindow.GetTeams();
             addTeamToContestWindow.Show();

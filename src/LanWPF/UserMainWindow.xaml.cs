@@ -262,6 +262,11 @@ namespace LanWPF
 
         private async void AddTeamToContestWin(object sender, RoutedEventArgs e)
         {
+            if (ContestList.SelectedItem == null)
+            {
+                MessageBox.Show("Palun vali contest");
+                return;
+            }
             await getUsersInTeams();
             AddTeamToContestWindow addTeamToContestWindow = new AddTeamToContestWindow(ContestList.SelectedItems.OfType<Contest>().FirstOrDefault(), _userInTeam);
             addTeamToContestWindow.Show();

@@ -40,6 +40,10 @@ namespace LanWPF.Views {
         }
         public async void AddContest(object sender, RoutedEventArgs e) {
             Button btn = (Button)sender;
+            if (DateAndTimePicker.Value == null || btn.CommandParameter == null) {
+                MessageBox.Show("Palun vali mäng ja aeg");
+                return;
+            }
             try {
                 Contest contest = new Contest();
                 contest.ContestName = ContestNameBox.Text;

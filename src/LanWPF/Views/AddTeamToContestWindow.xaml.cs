@@ -33,12 +33,17 @@ namespace LanWPF.Views
         public async void AddTeamToContest(object sender, RoutedEventArgs e)
         { 
             Button ButTeam= (Button)sender;
+            if (ButTeam.CommandParameter == null)
+            {
+                MessageBox.Show("Palun vali tiim");
+                return;
+            }
             TeamInContest team = new TeamInContest();
             team.ContestId = contest.ContestId;
             team.TeamId =Convert.ToInt32(ButTeam.CommandParameter.ToString());
             try
             {
-                HttpResponseMessage response = await MainWindow.client.PostAsJsonAsync("api/Contest/" + 1, team);
+                HttpResponseMessage response = await MainWindow.client.PostAsJsonAsync("api/Contest/" + contest.ContestId, team);
                 response.EnsureSuccessStatusCode();
             }
             catch (JsonException js)

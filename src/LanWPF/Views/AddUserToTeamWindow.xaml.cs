@@ -27,6 +27,11 @@ namespace LanWPF.Views
         }
         public async void AddUserToTeam(object sender, RoutedEventArgs e)
         { 
+            if (TeamBox.SelectedValue == null || UserBox.SelectedValue == null)
+            {
+                MessageBox.Show("Palun vali tiim ja kasutaja");
+                return;
+            }
             try
             {
                 var userInTeam = new UserInTeam();

@@ -22,10 +22,21 @@ namespace LanWPF.Views
         }
         public async void GetRoles()
         {
-            var response = await MainWindow.client.GetAsync("api/Login");
-            response.EnsureSuccessStatusCode();
-            var roles = await response.Content.ReadAsAsync<System.Collections.Generic.IEnumerable<String>>();
-            _roles.CopyFrom(roles);
+            try
+            {
+                var response = await MainWindow.client.GetAsync("api/Login");
+                response.EnsureSuccessStatusCode();
+                var roles = await response.Content.ReadAsAsync<System.Collections.Generic.IEnumerable<String>>();
+                _roles.CopyFrom(roles);
+            }
+            catch (JsonException jex)
+            {
+                MessageBox.Show(jex.Message);
+            }
+            catch (HttpRequestException hex)
+            {
+                MessageBox.Show(hex.Message);
+            }
         } 
         private async void Button_Click(object sender, RoutedEventArgs e)
         {

@@ -57,6 +57,11 @@ namespace LanWPF.Views
         public async void EditContest(object sender, RoutedEventArgs e)
         {
             Button btn = (Button)sender;
+            if (DateAndTimePicker.Value == null || btn.CommandParameter == null)
+            {
+                MessageBox.Show("Palun vali mäng ja aeg");
+                return;
+            }
             try
             {
                 newContest.ContestName = ContestNameBox.Text;

@@ -45,7 +45,11 @@ namespace LanWPF.Views
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     LoggedUser.loggedUser = GetUser(login.UserName);
-                    if (LoggedUser.loggedUser.Role == "Admin")
+                    if (LoggedUser.loggedUser == null)
+                    {
+                        LoginLabel.Content = "Failed to log in";
+                    }
+                    else if (LoggedUser.loggedUser.Role == "Admin")
                     {
                         mainWin.Show();
                         Close();
