@@ -18,7 +18,7 @@ namespace LanWPF
     /// </summary>
     public partial class MainWindow : Window
     {
-        public int Uus;
+        public int SelectedId;
         readonly GamesCollection _games = new GamesCollection();
         readonly UsersCollection _users = new UsersCollection();
         readonly TeamsCollection _teams = new TeamsCollection();
@@ -70,8 +70,8 @@ namespace LanWPF
                 var selectedItems = GamesList.SelectedItems.OfType<Game>().ToList();
                 if (selectedItems.Any())
                 {
-                    Uus = selectedItems[0].GameId;
-                    HttpResponseMessage response = await client.GetAsync("api/Games/" + Uus.ToString());
+                    SelectedId = selectedItems[0].GameId;
+                    HttpResponseMessage response = await client.GetAsync("api/Games/" + SelectedId.ToString());
                     response.EnsureSuccessStatusCode();
                     var game = await response.Content.ReadAsAsync<Game>();
                     _game.CopyFrom(game);
@@ -84,7 +84,7 @@ namespace LanWPF
             }
             catch (HttpRequestException ex)
             {
-                MessageBox.Show(ex.Message, Uus.ToString());
+                MessageBox.Show(ex.Message, SelectedId.ToString());
             }
         }
 
@@ -118,8 +118,8 @@ namespace LanWPF
                 }
                 deletegamebtn.IsEnabled = false;
                 var selectedItems = GamesList.SelectedItems.OfType<Game>().ToList();
-                Uus = selectedItems[0].GameId;
-                HttpResponseMessage response = await client.DeleteAsync("api/Games/" + Uus.ToString());
+                SelectedId = selectedItems[0].GameId;
+                HttpResponseMessage response = await client.DeleteAsync("api/Games/" + SelectedId.ToString());
                 response.EnsureSuccessStatusCode();
                 var games = await response.Content.ReadAsAsync<Game>();
                 GetGames(sender, e);
@@ -130,7 +130,7 @@ namespace LanWPF
             }
             catch (HttpRequestException ex)
             {
-                MessageBox.Show(ex.Message, Uus.ToString());
+                MessageBox.Show(ex.Message, SelectedId.ToString());
             }
             finally
             {
@@ -147,9 +147,9 @@ namespace LanWPF
 
         private void AddUserToTeamWin(object sender, RoutedEventArgs e)
         {
-            var addTeamWindow = new AddUserToTeamWindow(new TeamsCollection());
-            addTeamWindow.GetTeams();
-            addTeamWindow.Show();
+            var addUserToTeamWindow = new AddUserToTeamWindow(new TeamsCollection());
+            addUserToTeamWindow.GetTeams();
+            addUserToTeamWindow.Show();
         }
 
         private async void GetTeams(object sender, RoutedEventArgs e)
@@ -183,8 +183,8 @@ namespace LanWPF
                 TeamDetailsBtn.IsEnabled = false;
                 HttpResponseMessage response = await client.GetAsync("api/Team/"+button.CommandParameter.ToString());
                 response.EnsureSuccessStatusCode();
-                var teams = await response.Content.ReadAsAsync<Team>();
-                _team.CopyFrom(teams);
+                var team = await response.Content.ReadAsAsync<Team>();
+                _team.CopyFrom(team);
             }
             catch (JsonException ex)
             {
@@ -235,8 +235,8 @@ namespace LanWPF
                 }
                 deletegamebtn.IsEnabled = false;
                 var selectedItems = UsersList.SelectedItems.OfType<User>().ToList();
-                Uus = selectedItems[0].UserId;
-                HttpResponseMessage response = await client.DeleteAsync("api/User/"+Uus.ToString());
+                SelectedId = selectedItems[0].UserId;
+                HttpResponseMessage response = await client.DeleteAsync("api/User/"+SelectedId.ToString());
                 response.EnsureSuccessStatusCode();
                 var users = await response.Content.ReadAsAsync<Game>();
                 GetUsers(sender, e);
@@ -247,7 +247,7 @@ namespace LanWPF
             }
             catch (HttpRequestException ex)
             {
-                MessageBox.Show(ex.Message, Uus.ToString());
+                MessageBox.Show(ex.Message, SelectedId.ToString());
             }
             finally
             {
@@ -281,8 +281,8 @@ namespace LanWPF
                 MessageBox.Show("Palun vali Kasutaja");
                 return;
             }
-            var EditWindow = new EditUserWindow(UsersList.SelectedItems.OfType<User>().FirstOrDefault());
-            EditWindow.Show();
+            var editUserWindow = new EditUserWindow(UsersList.SelectedItems.OfType<User>().FirstOrDefault());
+            editUserWindow.Show();
         }
 
         private void AddContestWin(object sender, RoutedEventArgs e)

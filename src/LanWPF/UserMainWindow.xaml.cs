@@ -22,7 +22,7 @@ namespace LanWPF
     /// </summary>
     public partial class UserMainWindow : Window
     {
-        public int Uus;
+        public int SelectedId;
         public static HttpClient client = new HttpClient();
 
         private GamesCollection _games = new GamesCollection();
@@ -82,8 +82,8 @@ namespace LanWPF
 
                 if (selected.Any())
                 {
-                    Uus = selected[0].GameId;
-                    HttpResponseMessage response = await client.GetAsync("api/Games/" + Uus);
+                    SelectedId = selected[0].GameId;
+                    HttpResponseMessage response = await client.GetAsync("api/Games/" + SelectedId);
                     response.EnsureSuccessStatusCode();
 
                     Game game = await response.Content.ReadAsAsync<Game>();
@@ -97,15 +97,15 @@ namespace LanWPF
             }
             catch (HttpRequestException ex)
             {
-                MessageBox.Show(ex.Message, Uus.ToString());
+                MessageBox.Show(ex.Message, SelectedId.ToString());
             }
         }
 
         private void AddGameWin(object sender, RoutedEventArgs e)
         {
-            AddGameWindow editGameWindow = new AddGameWindow();
-            editGameWindow.GetGenres();
-            editGameWindow.Show(); 
+            AddGameWindow addGameWindow = new AddGameWindow();
+            addGameWindow.GetGenres();
+            addGameWindow.Show(); 
         }
 
         private void EditGameWin(object sender, RoutedEventArgs e)
@@ -137,8 +137,8 @@ namespace LanWPF
                 HttpResponseMessage response = await client.GetAsync("api/Team");
                 response.EnsureSuccessStatusCode();
 
-                var users = await response.Content.ReadAsAsync<IEnumerable<Team>>();
-                _teams.CopyFrom(users);
+                var teams = await response.Content.ReadAsAsync<IEnumerable<Team>>();
+                _teams.CopyFrom(teams);
             }
             catch (JsonException ex)
             {

@@ -6,10 +6,10 @@ namespace LanWPF.Collections
 {
     public class SpecificTeamCollection : ObservableCollection<Team>
     {
-        public void CopyFrom(Team teams)
+        public void CopyFrom(Team team)
         {
             this.Clear();        
-                this.Items.Add(teams);           
+                this.Items.Add(team);           
             this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
     }

@@ -12,7 +12,7 @@ namespace LanWPF.Views
     public partial class AssignRoleWindow : Window
     {
         private int _id;
-        private string role1;
+        private string role;
         private RoleCollection _roles = new RoleCollection();
         public AssignRoleWindow(int id)
         {
@@ -44,8 +44,8 @@ namespace LanWPF.Views
             {
                 Assignbtn.IsEnabled = false;
                 Button button = (Button)sender;
-                role1 = (string)RoleList.SelectedItem;
-                var result = await MainWindow.client.PutAsJsonAsync("api/Role/" + _id, role1);
+                role = (string)RoleList.SelectedItem;
+                var result = await MainWindow.client.PutAsJsonAsync("api/Role/" + _id, role);
                 result.EnsureSuccessStatusCode();
                 
             }
@@ -55,7 +55,7 @@ namespace LanWPF.Views
             }
             catch (HttpRequestException hex)
             {
-                MessageBox.Show(hex.Message, _id.ToString() + role1);
+                MessageBox.Show(hex.Message, _id.ToString() + role);
             }
             Close();
         }

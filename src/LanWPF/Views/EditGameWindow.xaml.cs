@@ -16,15 +16,15 @@ namespace LanWPF.Views
     public partial class EditGameWindow : Window
     {
         private GenreCollection _genres = new GenreCollection();
-        private Game uus;
+        private Game newGame;
 
         public EditGameWindow(Game game)
         {
             InitializeComponent();
-            uus = game;
+            newGame = game;
             GenreListBox.ItemsSource = _genres;
-            GameNameBox.Text = uus.GameName;
-            GameDescBox.Text = uus.GameDescription;
+            GameNameBox.Text = newGame.GameName;
+            GameDescBox.Text = newGame.GameDescription;
         }
 
         public async void GetGenres()
@@ -61,11 +61,11 @@ namespace LanWPF.Views
             {
 
                 AddGameBtn.IsEnabled = false;
-                uus.GameName = GameNameBox.Text;
-                uus.GameDescription = GameDescBox.Text;
-                uus.GameGenreId= Convert.ToInt32(btn.CommandParameter.ToString());
+                newGame.GameName = GameNameBox.Text;
+                newGame.GameDescription = GameDescBox.Text;
+                newGame.GameGenreId= Convert.ToInt32(btn.CommandParameter.ToString());
 
-                HttpResponseMessage response = await MainWindow.client.PutAsJsonAsync("api/Games/" + uus.GameId, uus);
+                HttpResponseMessage response = await MainWindow.client.PutAsJsonAsync("api/Games/" + newGame.GameId, newGame);
 
                 response.EnsureSuccessStatusCode();
 
@@ -78,7 +78,7 @@ namespace LanWPF.Views
             catch (HttpRequestException ex)
             {
 
-                MessageBox.Show(ex.Message,uus.GameId.ToString());
+                MessageBox.Show(ex.Message,newGame.GameId.ToString());
             }
 
             this.Close();

@@ -98,10 +98,10 @@ namespace LanWPF.Views
             }
         }
 
-        private User GetUser(string Username)
+        private User GetUser(string userName)
         {
             
-            var user = _users.Where(u => u.UserName.Equals(Username)).FirstOrDefault();
+            var user = _users.Where(u => u.UserName.Equals(userName)).FirstOrDefault();
             return user;
         }
     }
