@@ -121,7 +121,7 @@ namespace LanWPF
                 SelectedId = selectedItems[0].GameId;
                 HttpResponseMessage response = await client.DeleteAsync("api/Games/" + SelectedId.ToString());
                 response.EnsureSuccessStatusCode();
-                var games = await response.Content.ReadAsAsync<Game>();
+                await response.Content.ReadAsAsync<Game>();
                 GetGames(sender, e);
             }
             catch (JsonException ex)
@@ -238,7 +238,7 @@ namespace LanWPF
                 SelectedId = selectedItems[0].UserId;
                 HttpResponseMessage response = await client.DeleteAsync("api/User/"+SelectedId.ToString());
                 response.EnsureSuccessStatusCode();
-                var users = await response.Content.ReadAsAsync<Game>();
+                await response.Content.ReadAsAsync<User>();
                 GetUsers(sender, e);
             }
             catch (JsonException ex)

@@ -48,7 +48,7 @@ namespace LanWPF.Views {
                 Contest contest = new Contest();
                 contest.ContestName = ContestNameBox.Text;
                 DateTime time = (DateTime)DateAndTimePicker.Value;
-                contest.ContestTime = (DateTime)time;
+                contest.ContestTime = time;
                 contest.ContestDate = time;
                 contest.FirstPrize = PrizeBox.Text;
                 contest.GameId = Convert.ToInt32(btn.CommandParameter.ToString());

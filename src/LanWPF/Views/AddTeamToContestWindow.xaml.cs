@@ -24,7 +24,6 @@ namespace LanWPF.Views
         {
 
             InitializeComponent();
-            _teams = new TeamsCollection();
             _teams = teams;
             TeamsBox.ItemsSource = _teams;
             this.contest = contest;

@@ -47,7 +47,6 @@ namespace LanWPF.Views
 
         public async void AddTeam(object sender, RoutedEventArgs e)
         {
-            Button AddTeambtn=(Button)sender;
             Team team = new Team();
             team.TeamName = TeamNameBox.Text;
             team.Description = TeamDescBox.Text;

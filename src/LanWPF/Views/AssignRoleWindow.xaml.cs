@@ -43,7 +43,6 @@ namespace LanWPF.Views
             try
             {
                 Assignbtn.IsEnabled = false;
-                Button button = (Button)sender;
                 role = (string)RoleList.SelectedItem;
                 var result = await MainWindow.client.PutAsJsonAsync("api/Role/" + _id, role);
                 result.EnsureSuccessStatusCode();

@@ -14,13 +14,8 @@ namespace LanWPF.Views
         {
             InitializeComponent();
             newUser = user;
-            newUser.UserId = user.UserId;
-            newUser.Created = user.Created;
-            newUser.ImgSrc = user.ImgSrc;
-            newUser.Role = user.Role;
             userName.Text = user.UserName;
             firstName.Text = user.Name;
-            newUser.Password = user.Password;
             lastname.Text = user.LastName;
             skype.Text = user.Skype;
             email.Text = user.Email;

@@ -100,9 +100,7 @@ namespace LanWPF.Views
 
         private User GetUser(string userName)
         {
-            
-            var user = _users.Where(u => u.UserName.Equals(userName)).FirstOrDefault();
-            return user;
+            return _users.Where(u => u.UserName.Equals(userName)).FirstOrDefault();
         }
     }
 }
